@@ -88,7 +88,7 @@ public class AdmobInterface : MonoBehaviour
     //销毁放置在某个节点下的广告
     public void RemoveBanner()
     {
-        ad.removeBanner("defaultBanner");
+        ad.removeBanner(bannerID);
     }
 
     //广告加载遮罩层

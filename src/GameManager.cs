@@ -25,6 +25,7 @@ public class GameManager : MonoBehaviour
     public static void InsGameManager()
     {
         score = 0;
+        thisJumpScore = 1;
         highestScore = HighestScore();
         coinsNumber = GetCoinsNumber();
         // A saved revive score is restored once and deleted, so a plain restart begins at 0.

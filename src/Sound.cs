@@ -25,9 +25,13 @@ public class Sound : MonoBehaviour
     public AudioClip jumpSound;
     private AudioSource audioSource;
 
-    private void Start()
+    private void Awake()
     {
         audioSource = GetComponent<AudioSource>();
+    }
+
+    private void Start()
+    {
         // Game state setup is triggered from here, so scene startup depends on this Start running.
         GameManager.InsGameManager();
     }

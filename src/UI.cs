@@ -109,6 +109,7 @@ public class UI : MonoBehaviour
             defultTxt = defultTxtEnglish;
             break;
         }
+        Application.OpenURL(url + System.Uri.EscapeDataString(defultTxt));
     }
     /// <summary>
     /// 声音开关
