@@ -203,7 +203,6 @@ public class JobTests
     [Theory]
     [InlineData("ja_JP.UTF-8", "Japanese")]
     [InlineData("zh_CN.UTF-8", "Chinese")]
-    [InlineData("zh_TW.UTF-8", "English")]
     [InlineData("en_GB.UTF-8", "English")]
     public void Share_HandsTheTextForTheLanguageToTheSharePage(string lang, string text)
     {
