@@ -9,7 +9,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    static UI Ui
+    public static UI Ui
     {
         get { return GameObject.FindWithTag("UI").GetComponent<UI>(); }
     }
@@ -92,16 +92,18 @@ public static class Program
         return next == null ? null : next.transform;
     }
 
+    // The distance along the ground from the player to that platform.
+    public static float Gap(Transform platform)
+    {
+        Vector3 d = platform.position - Ui.player.transform.position;
+        return (float)Math.Sqrt(d.x * d.x + d.z * d.z);
+    }
+
     static void Show()
     {
         UI ui = Ui;
         Transform next = NextPlatform();
-        string distance = "none";
-        if (next != null)
-        {
-            Vector3 d = next.position - ui.player.transform.position;
-            distance = Math.Sqrt(d.x * d.x + d.z * d.z).ToString("0.00", CultureInfo.InvariantCulture) + " ahead";
-        }
+        string distance = next == null ? "none" : Gap(next).ToString("0.00", CultureInfo.InvariantCulture) + " ahead";
         Console.WriteLine("score " + Text("ScoreText") + " | jump " + Text("JumpScoreText") + " | next platform " + distance + " | " + ui.soundImage.sprite.name);
         ParticleSystem effect = GameObject.Find("ps2").GetComponent<ParticleSystem>();
         if (effect.isPlaying)
@@ -113,7 +115,7 @@ public static class Program
             Console.WriteLine(ui.reStartBtn.GetComponent<Text>().text + " | " + ui.highestScore.GetComponent<Text>().text.Replace("\n", " "));
     }
 
-    static string Text(string name)
+    public static string Text(string name)
     {
         return GameObject.Find(name).GetComponent<Text>().text;
     }

@@ -77,8 +77,8 @@ public class JobTests
         Transform next = Program.NextPlatform();
 
         Play.Bridge(Play.Gap - 0.1f);
-        Assert.Equal("1", Play.Text("ScoreText"));
-        Assert.Equal("+1", Play.Text("JumpScoreText"));
+        Assert.Equal("1", Program.Text("ScoreText"));
+        Assert.Equal("+1", Program.Text("JumpScoreText"));
         Assert.Equal(next.position.x, Play.Ui.player.transform.position.x, 0.01f);
         Assert.Equal(next.position.z, Play.Ui.player.transform.position.z, 0.01f);
         Assert.Equal(1, Play.Ui.player.transform.forward.z, 0.01f);
@@ -90,8 +90,8 @@ public class JobTests
 
         Transform after = Program.NextPlatform();
         Play.Bridge(Play.Gap - 0.5f);
-        Assert.Equal("4", Play.Text("ScoreText"));
-        Assert.Equal("+3", Play.Text("JumpScoreText"));
+        Assert.Equal("4", Program.Text("ScoreText"));
+        Assert.Equal("+3", Program.Text("JumpScoreText"));
         Assert.Equal(1, GameManager.coinsNumber);
         Assert.True(GameObject.Find("ps2").GetComponent<ParticleSystem>().isPlaying);
         Assert.True(Play.Source("ps2").isPlaying);
@@ -112,7 +112,7 @@ public class JobTests
         Assert.NotNull(Play.Ui.player.GetComponent<Rigidbody>());
         Assert.True(Play.Ui.reStartBtn.activeSelf);
         Assert.Equal("Tap to restart", Play.Ui.reStartBtn.GetComponent<Text>().text);
-        Assert.Equal("Best score\n7", Play.Text("HighestScore"));
+        Assert.Equal("Best score\n7", Program.Text("HighestScore"));
 
         Play.Run("restart");
         Play.Run("start");
@@ -136,12 +136,12 @@ public class JobTests
 
         Play.Run("tap");
         Assert.Equal(0, GameManager.score);
-        Assert.Equal("0", Play.Text("ScoreText"));
+        Assert.Equal("0", Program.Text("ScoreText"));
         Assert.True(Play.Ui.startBtn.activeSelf);
         Assert.False(Play.Ui.reStartBtn.activeSelf);
         Play.Run("start");
         Play.Bridge(Play.Gap - 0.5f);
-        Assert.Equal("+3", Play.Text("JumpScoreText"));
+        Assert.Equal("+3", Program.Text("JumpScoreText"));
     }
 
     [Fact]
@@ -230,7 +230,7 @@ public class JobTests
     {
         Play.Launch(lang);
         Assert.Equal(best, Play.Ui.highestScore.GetComponent<Text>().text);
-        Assert.Equal(start, Play.Text("StartBtn"));
+        Assert.Equal(start, Program.Text("StartBtn"));
 
         GameObject unknown = new GameObject("Unknown");
         unknown.AddComponent<Text>().text = "left over";

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // The game keeps static state, so the tests run one at a time.
@@ -22,7 +21,7 @@ static class Play
 
     public static UI Ui
     {
-        get { return GameObject.FindWithTag("UI").GetComponent<UI>(); }
+        get { return Program.Ui; }
     }
 
     // Prefs are "key=value"; what the console prints is returned.
@@ -48,25 +47,15 @@ static class Play
         Assert.True(Program.Run(command), command);
     }
 
-    // The distance along the ground from the player to the next platform.
     public static float Gap
     {
-        get
-        {
-            Vector3 d = Program.NextPlatform().position - Ui.player.transform.position;
-            return (float)Math.Sqrt(d.x * d.x + d.z * d.z);
-        }
+        get { return Program.Gap(Program.NextPlatform()); }
     }
 
     // Holds the screen long enough for a bridge of that length.
     public static void Bridge(float length)
     {
         Run("hold " + (length / Scene0.BridgeSpeed).ToString(CultureInfo.InvariantCulture));
-    }
-
-    public static string Text(string name)
-    {
-        return GameObject.Find(name).GetComponent<Text>().text;
     }
 
     public static AudioSource Source(string name)
