@@ -10,13 +10,6 @@ public static class Scene0
 
     public static void Build()
     {
-        // Created first, so that CharactorControll.Start, which clears the score, runs before
-        // Sound.Start restores a score saved before a revive.
-        GameObject player = new GameObject("Player") { tag = "Player" };
-        player.transform.position = new Vector3(0, 1, 0);
-        player.AddComponent<Animator>();
-        CharactorControll charactor = player.AddComponent<CharactorControll>();
-
         GameObject soundObject = new GameObject("Sound");
         soundObject.AddComponent<AudioSource>();
         Sound sound = soundObject.AddComponent<Sound>();
@@ -25,6 +18,11 @@ public static class Scene0
         sound.clickBtnSound = new AudioClip { name = "click" };
         sound.grownSound = new AudioClip { name = "grow" };
         sound.jumpSound = new AudioClip { name = "jump" };
+
+        GameObject player = new GameObject("Player") { tag = "Player" };
+        player.transform.position = new Vector3(0, 1, 0);
+        player.AddComponent<Animator>();
+        CharactorControll charactor = player.AddComponent<CharactorControll>();
         charactor.sound = sound;
 
         AudioSource music = new GameObject("BGM").AddComponent<AudioSource>();

@@ -147,8 +147,8 @@ public class Base : MonoBehaviour
         if (isGrowning == true)
         {
             Grown();
-            // Reseeds from the wall-clock second every frame while growing.
-            Random.InitState((System.DateTime.Now.Second));
+            // Reseeds from the clock's ticks every frame while growing.
+            Random.InitState((int)System.DateTime.Now.Ticks);
         }
     }
     /// <summary>

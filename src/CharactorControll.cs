@@ -23,9 +23,8 @@ public class CharactorControll : MonoBehaviour
     private void Start()
     {
         animator = GetComponent<Animator>();
-        // Clears the score for a new run; GameManager.InsGameManager can set it again from a saved
-        // revive score.
-        GameManager.score = 0;
+        // Starts the run from the score GameManager.InsGameManager restored after a revive, else 0.
+        GameManager.score = GameManager.reLifeScore;
         //第一步的转向
         Turn();
     }

@@ -28,12 +28,16 @@ public class GameManager : MonoBehaviour
         thisJumpScore = 1;
         highestScore = HighestScore();
         coinsNumber = GetCoinsNumber();
-        // A saved revive score is restored once and deleted, so a plain restart begins at 0.
+        // A saved revive score is restored only on the reload that a rewarded video starts, and
+        // deleted either way, so a plain restart begins at 0.
         if (PlayerPrefs.HasKey(ReLifeScore))
         {
-            score = PlayerPrefs.GetInt(ReLifeScore);
+            if (reLife)
+                score = PlayerPrefs.GetInt(ReLifeScore);
             PlayerPrefs.DeleteKey(ReLifeScore);
         }
+        // CharactorControll.Start starts the run from it, whether it runs before or after this.
+        reLifeScore = score;
     }
 
     public static int AddScore(int scoreTime, bool center)

@@ -9,22 +9,19 @@ using Xunit;
 public class JobTests
 {
     [Fact]
-    public void Launch_ReadsTheSavedStateRestoresAReviveScoreOnceAndWaits()
+    public void Launch_ReadsTheSavedStateDropsAReviveScoreNoVideoRewardedAndWaits()
     {
         Play.Launch("en_US.UTF-8", "HighestScore=7", "CoinsNumber=2", "SoundOpen=0", "ReLifeScore=4");
 
         Assert.Equal(7, GameManager.highestScore);
         Assert.Equal(2, GameManager.coinsNumber);
-        Assert.Equal(4, GameManager.score);
+        Assert.Equal(0, GameManager.score);
         Assert.False(PlayerPrefs.HasKey("ReLifeScore"));
         Assert.Equal("jump", Play.Source("Sound").clip.name);
         Assert.False(Play.Source("BGM").enabled);
         Assert.True(Play.Ui.startBtn.activeSelf);
         Assert.False(Play.Ui.ground.enabled);
         Assert.Null(Program.NextPlatform());
-
-        Play.Run("restart");
-        Assert.Equal(0, GameManager.score);
     }
 
     [Fact]
@@ -133,6 +130,8 @@ public class JobTests
         Play.Bridge(Play.Gap - 0.5f);
         Play.Bridge(0.5f);
         Assert.Equal(3, GameManager.score);
+        // A revive asked for, whose video is not watched to the end: ReLife saved the score first.
+        GameManager.SaveScoreToReLife();
 
         Play.Run("tap");
         Assert.Equal(0, GameManager.score);
