@@ -119,7 +119,7 @@ public class AdmobInterface : MonoBehaviour
             Debug.Log("UnityADS");
             //没有可展示的激励视频，需重新加载，并改用Unity的视频
             ad.loadRewardedVideo(videoID);
-            Singleton<ADS>.Instance.ShowRewardedAd();
+            ADS.Instance.ShowRewardedAd();
         }
     }
 

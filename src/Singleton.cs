@@ -11,22 +11,22 @@ public abstract class Singleton<T> : MonoBehaviour where T : MonoBehaviour
     {
         get
         {
-            if (Singleton<T>._instance == null)
+            if (_instance == null)
             {
-                Singleton<T>._instance = UnityEngine.Object.FindObjectOfType(typeof(T)) as T;
-                if (Singleton<T>._instance == null)
+                _instance = FindObjectOfType(typeof(T)) as T;
+                if (_instance == null)
                 {
-                    Singleton<T>._instance = new GameObject().AddComponent<T>();
-                    Singleton<T>._instance.gameObject.name = Singleton<T>._instance.GetType().FullName;
+                    _instance = new GameObject().AddComponent<T>();
+                    _instance.gameObject.name = _instance.GetType().FullName;
                 }
             }
-            return Singleton<T>._instance;
+            return _instance;
         }
     }
 
     protected virtual void OnDestroy()
     {
         // Clearing on destroy makes the next access find or create a fresh instance.
-        Singleton<T>._instance = null;
+        _instance = null;
     }
 }
