@@ -1,17 +1,13 @@
 using System;
 using DG.Tweening;
 using UnityEngine;
-using Random = UnityEngine.Random;
-using Tweener = DG.Tweening.Tweener;
 
 /// <summary>
 /// 角色控制类
+/// Moves and turns the player with DOTween, and starts the fall and the game-over flow.
 /// </summary>
 public class CharactorControll : MonoBehaviour
 {
-    /// <summary>
-    /// Moves and turns the player with DOTween, and starts the fall and the game-over flow.
-    /// </summary>
     private Animator animator;
     //角色转向，在 0 与 1 之间交替
     private int type;
