@@ -42,7 +42,7 @@ public class Base : MonoBehaviour
     public Sound sound; 
     private bool rotate=true; 
     //粒子特效位置
-    private Vector3 temp = new Vector3(0, 2, 0);
+    private Vector3 particelOffset = new Vector3(0, 2, 0);
     //底板放大的scale
     private Vector3 scale = new Vector3(1, 2, 1);
 
@@ -251,12 +251,12 @@ public class Base : MonoBehaviour
     private void Score()
     {
         //计算分数差值
-        float temp = go.transform.localScale.y - bridgeDestence;
+        float difference = go.transform.localScale.y - bridgeDestence;
         // A shortfall between 0.35 and 0.65 is a center hit; for a gap of 3 that is a length
         // between 2.35 and 2.65.
-        if (temp < -0.35f && temp > -0.65f)
+        if (difference < -0.35f && difference > -0.65f)
         {
-            particel.transform.position = baseground.transform.position + this.temp;
+            particel.transform.position = baseground.transform.position + particelOffset;
             particel.GetComponent<ParticleSystem>().Play();
             particel.GetComponent<AudioSource>().Play();
             scoreText.text = GameManager.AddScore(2, true).ToString();
