@@ -53,7 +53,7 @@ public class AdmobInterface : MonoBehaviour
         }
         else if (instance != this)
         {
-            Destroy(this.transform.gameObject);
+            Destroy(gameObject);
         }
 
     }

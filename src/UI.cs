@@ -61,7 +61,7 @@ public class UI : MonoBehaviour
         ccl.enabled = true;
         ccl.SetLocate(ground.transform);
         ccl.SetLookAt(ground.transform);
-        Camera.main.GetComponent<CameraControll>().SetLocate(ground.gameObject.transform);
+        Camera.main.GetComponent<CameraControll>().SetLocate(ground.transform);
         startBtn.SetActive(false);
         btnGroup.SetActive(false);
     }
